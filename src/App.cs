@@ -1,0 +1,14 @@
+using System.Windows;
+
+namespace HormesisVsLNT
+{
+    public partial class App : Application
+    {
+        /// <summary>
+        /// Startup window comes from StartupUri in App.xaml, not this constructor.
+        /// </summary>
+        public App()
+        {
+        }
+    }
+}
