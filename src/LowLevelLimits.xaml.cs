@@ -62,9 +62,8 @@ namespace HormesisVsLNT
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             // ActualWidth only exists after layout, so labels are re-centred here under their tick
-            // X, kept in Tag. conversionFactor is not recomputed, so the ticks stay where the 1100
-            // width put them.
-            cvsWidth = cvs.ActualWidth;
+            // X, kept in Tag. cvsWidth keeps the 1100 that conversionFactor came from, so the
+            // mouse readout matches the ticks as drawn.
             if (radLables != null)
                 foreach (Label radLable in radLables)
                 {
@@ -243,9 +242,8 @@ namespace HormesisVsLNT
        
         double X2RadLevel(double X)
         {
-            // This is the inverse of RadLevel2X only when cvsWidth - cvsLeft - 4 *
-            // conversionFactor equals cvsLeft. Here that is 1100 - 30 - 832 = 238, not 30. As
-            // written, X = 30 gives 10^(1 + (30 - 1070) / 208) = 10^-4.
+            // The inverse of RadLevel2X: X = 30 gives 10^(1 + (30 - 1070) / 208) = 10^-4 and
+            // X = 1070 gives 10^1.
             return Math.Pow(10, dMax - dMin - 4 + (X - cvsWidth + cvsLeft) / conversionFactor);
         }
 
