@@ -502,9 +502,8 @@ namespace HormesisVsLNT
             Line l1 = new Line();
             l1.Stroke = new SolidColorBrush(Color.FromArgb(200, 0, 255, 0));
             l1.StrokeThickness = 5;
-            // The tick is drawn at the maximum background plus 0.00025, not plus limitGeo
-            // (0.00015).
-            l1.X1 = RadLevel2X(maxBackground + 0.00025);
+            // The tick is drawn at the maximum background plus limitGeo.
+            l1.X1 = RadLevel2X(maxBackground + limitGeo);
             l1.X2 = l1.X1;
             l1.Y1 = l7Y + 8;
             l1.Y2 = l7Y + 28;
@@ -674,14 +673,12 @@ namespace HormesisVsLNT
             // keeps its last value.
             if (X > cvsLeft && X < cvsWidth -cvsRight)
             {
-                // Values that fall in the gaps between these ranges, for example 0.0009995, match
-                // no unit. sv then stays 0 and vu stays null.
-                if (radLevel >= .0001 && radLevel <= .000999)
+                if (radLevel >= .0001 && radLevel < .001)
                 {
                     sv = radLevel * 1000000;
                     vu = " µSv";
                 }
-                else if (radLevel >= .001 && radLevel <= .999999)
+                else if (radLevel >= .001 && radLevel < 1)
                 {
                     sv = radLevel * 1000;
                     vu = " mSv";
