@@ -103,16 +103,14 @@ namespace HormesisVsLNT
         {
             brushList = new List<Brush>();
             Color clr;
-            int temp;
             for (int i = 0; i < 8; i++)
             {
-                temp = 10;
                 // The red channel rises and the green channel falls in steps of 10. For example, i
                 // = 7 gives (70, 58, 0). The values stay inside the byte range.
-                int segment = i * temp;
+                int segment = i * 10;
                 clr = Color.FromArgb(255, (byte)segment,
                  (byte)(128 - segment),
-                  (byte)0);
+                  0);
                 brushList.Add(new SolidColorBrush(clr));
             }
             brushList.Add(new SolidColorBrush(Color.FromArgb(255, 255, 80, 0)));
@@ -210,8 +208,7 @@ namespace HormesisVsLNT
             decadeLines = new List<double>();
             for (int n = 1; n <= 9; n++)
             {
-                double dbl = Math.Log10(n);
-                decadeLines.Add(dbl * decadeWidth);
+                decadeLines.Add(Math.Log10(n) * decadeWidth);
             }
         }
 
@@ -432,7 +429,7 @@ namespace HormesisVsLNT
             Canvas.SetTop(oey, l6Y + 27);
             // The band starts where the preceding band ends, at 0.25, so the two read as one
             // continuous span.
-            Canvas.SetLeft(oey, RadLevel2X(.25) - 0);
+            Canvas.SetLeft(oey, RadLevel2X(.25));
             // LD 30 - 50
             Rectangle ld5 = new Rectangle();
             ld5.Height = 23;
@@ -607,7 +604,7 @@ namespace HormesisVsLNT
 
             }
 
-            Label lbl = new Label(); ;
+            Label lbl = new Label();
             lbl.Content = "Linear Dose-Response";
             lbl.FontFamily = new FontFamily("Calibri");
             lbl.FontSize = 12;
