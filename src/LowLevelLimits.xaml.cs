@@ -268,9 +268,9 @@ namespace HormesisVsLNT
             SetLabelFont(ref backgroundLabel);
             cvs.Children.Add(backgroundLabel);
             Canvas.SetTop(backgroundLabel, l1Y - 5);
-            // The label is offset 50 px left of the 0.002 mark so its text sits over the band. The
-            // band itself runs from minBackground to maxBackground.
-            Canvas.SetLeft(backgroundLabel, RadLevel2X(0.002) - 50);
+            // The label is offset 50 px left of the minBackground mark so its text sits over the
+            // band. The band itself runs from minBackground to maxBackground.
+            Canvas.SetLeft(backgroundLabel, RadLevel2X(minBackground) - 50);
             Line l1 = new Line();
             l1.Stroke = new SolidColorBrush(Color.FromArgb(200, 0, 255, 0));
             l1.StrokeThickness = 23;
@@ -518,7 +518,7 @@ namespace HormesisVsLNT
             Line l2 = new Line();
             l2.StrokeThickness = 5;
             l2.Stroke = new SolidColorBrush(Color.FromArgb(200, 0, 255, 0));
-            l2.X1 = RadLevel2X(maxBackground + 0.001);
+            l2.X1 = RadLevel2X(maxBackground + limitICRP);
             l2.X2 = l2.X1;
             l2.Y1 = l8Y + 8;
             l2.Y2 = l8Y + 28;
