@@ -411,25 +411,25 @@ namespace HormesisVsLNT
             cvs.Children.Add(eLbl);
             Canvas.SetTop(eLbl, l6Y);
             Canvas.SetLeft(eLbl, RadLevel2X(0.1));
-            Rectangle elabel = new Rectangle();
-            elabel.Height = 23;
-            elabel.Width = RadLevel2X(0.25) - RadLevel2X(0.01);
-            elabel.Fill = new LinearGradientBrush(Color.FromArgb(200, 0, 255, 0),
+            Rectangle el1 = new Rectangle();
+            el1.Height = 23;
+            el1.Width = RadLevel2X(0.25) - RadLevel2X(0.01);
+            el1.Fill = new LinearGradientBrush(Color.FromArgb(200, 0, 255, 0),
                 Color.FromArgb(150, 30, 150, 0), 0);
-            cvs.Children.Add(elabel);
-            Canvas.SetTop(elabel, l6Y + 27);
-            Canvas.SetLeft(elabel, RadLevel2X(0.01));
+            cvs.Children.Add(el1);
+            Canvas.SetTop(el1, l6Y + 27);
+            Canvas.SetLeft(el1, RadLevel2X(0.01));
 
-            Rectangle oey = new Rectangle();
-            oey.Height = 23;
-            oey.Width = RadLevel2X(4) - RadLevel2X(0.25);
-            oey.Fill = new LinearGradientBrush(Color.FromArgb(150, 30, 150, 0),
+            Rectangle el2 = new Rectangle();
+            el2.Height = 23;
+            el2.Width = RadLevel2X(4) - RadLevel2X(0.25);
+            el2.Fill = new LinearGradientBrush(Color.FromArgb(150, 30, 150, 0),
                 Color.FromArgb(200, 255,0, 0), 0);
-            cvs.Children.Add(oey);
-            Canvas.SetTop(oey, l6Y + 27);
+            cvs.Children.Add(el2);
+            Canvas.SetTop(el2, l6Y + 27);
             // The band starts where the preceding band ends, at 0.25, so the two read as one
             // continuous span.
-            Canvas.SetLeft(oey, RadLevel2X(.25));
+            Canvas.SetLeft(el2, RadLevel2X(.25));
             // LD 30 - 50
             Rectangle ld5 = new Rectangle();
             ld5.Height = 23;
@@ -581,7 +581,7 @@ namespace HormesisVsLNT
 
             // Y of the curve's first point in pixels. Each segment starts where the previous one
             // ended, so the order of the loop matters.
-            double rHelper = 485;  // Bottom of y axis
+            double lastY = 485;  // Bottom of y axis
             for (int i = 3; i <=100; i++)
             {
 
@@ -591,12 +591,12 @@ namespace HormesisVsLNT
                 // axis.
                 l2.X1 = i * 10;
                 l2.X2 = (i+1) * 10;
-                l2.Y1 = rHelper;
+                l2.Y1 = lastY;
                 // Each segment end is 500 - 15 minus a value from X2RadLevel. For i = 3 the
                 // argument is -1510, so the result is about 0 and Y is about 485. As i grows the
                 // value rises exponentially, which makes the line climb.
                 l2.Y2 =  500 - X2RadLevel(30 * i - 1600) - 15;
-                rHelper = l2.Y2;
+                lastY = l2.Y2;
                 l2.Stroke = Brushes.Purple;
                 l2.StrokeThickness = 1;
 
